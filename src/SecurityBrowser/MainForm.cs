@@ -579,6 +579,7 @@ namespace CalneRen
             tabStrip.Controls.Add(real);
             real.Dock = DockStyle.Fill;
             real.BringToFront();
+            real.PreviewKeyDown += OnPreviewKeyDown_IE;
 
             BrowserTab bt = new BrowserTab
             {
@@ -626,6 +627,7 @@ namespace CalneRen
             tabStrip.Controls.Add(real);
             real.Dock = DockStyle.Fill;
             real.BringToFront();
+            real.PreviewKeyDown += OnPreviewKeyDown_IE;
 
             BrowserTab bt = new BrowserTab
             {

@@ -1,0 +1,7 @@
+namespace App_CommonLib
+{
+    public static class CommonVar
+    {
+        public static string m_UID = "";
+    }
+}
