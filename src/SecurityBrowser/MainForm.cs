@@ -553,6 +553,7 @@ namespace CalneRen
             if (Browser.CoreWebView2.DocumentTitle != null)
             {
                 BrowserTab tab = (BrowserTab)((FATabStripItem)Browser.Parent).Tag;
+                Browser.ZoomFactor = tab.ZoomLevel / 100d;
                 SetIETabTitle(Browser, Browser.CoreWebView2.DocumentTitle);
                 EnableBackButton(Browser.CanGoBack);
                 EnableForwardButton(Browser.CanGoForward);

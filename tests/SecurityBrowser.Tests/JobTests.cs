@@ -209,8 +209,9 @@ namespace CalneRen.Tests
             {
                 s.Save(s.Server("A", "a"));
                 s.Start();
+                s.WaitForTitle("a");
                 BrowserTab tab = s.Tab;
-                Assert.Equal(150, tab.ZoomLevel);
+                Assert.Equal(1.5, tab.IEBrowser.ZoomFactor);
 
                 s.Click("toolStripDropDownButtonZoom", "Zoom In (Ctrl+Up)");
                 Assert.Equal(1.55, tab.IEBrowser.ZoomFactor, 3);
