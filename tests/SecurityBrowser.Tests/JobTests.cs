@@ -19,8 +19,6 @@ namespace CalneRen.Tests
     // One test a job of shared/JOBS.md, through MainForm as Program.Main starts it.
     public class JobTests
     {
-        private const string ZoomKey = @"HKEY_CURRENT_USER\Software\Microsoft\Internet Explorer\Zoom";
-
         [Fact]
         public void Start_OpensHomeServerWithDeviceKey()
         {
@@ -204,27 +202,34 @@ namespace CalneRen.Tests
         [Fact]
         public void Zoom_MenuAndKeysChangeTheLevelThatTheRegistryKeeps()
         {
-            Registry.SetValue(ZoomKey, "ZoomFactor", 150000, RegistryValueKind.DWord);
-            using (Session s = new Session())
+            try
             {
-                s.Save(s.Server("A", "a"));
-                s.Start();
-                s.WaitForTitle("a");
-                BrowserTab tab = s.Tab;
-                Assert.Equal(1.5, tab.IEBrowser.ZoomFactor);
+                Registry.SetValue(Session.ZoomKey, "ZoomFactor", 150000, RegistryValueKind.DWord);
+                using (Session s = new Session())
+                {
+                    s.Save(s.Server("A", "a"));
+                    s.Start();
+                    s.WaitForTitle("a");
+                    BrowserTab tab = s.Tab;
+                    Assert.Equal(1.5, tab.IEBrowser.ZoomFactor);
 
-                s.Click("toolStripDropDownButtonZoom", "Zoom In (Ctrl+Up)");
-                Assert.Equal(1.55, tab.IEBrowser.ZoomFactor, 3);
-                Assert.Equal(155000, Convert.ToInt32(Registry.GetValue(ZoomKey, "ZoomFactor", 0)));
+                    s.Click("toolStripDropDownButtonZoom", "Zoom In (Ctrl+Up)");
+                    Assert.Equal(1.55, tab.IEBrowser.ZoomFactor, 3);
+                    Assert.Equal(155000, Convert.ToInt32(Registry.GetValue(Session.ZoomKey, "ZoomFactor", 0)));
 
-                MethodInfo preview = typeof(Control).GetMethod("OnPreviewKeyDown", BindingFlags.NonPublic | BindingFlags.Instance);
-                Ui.Run(() => preview.Invoke(tab.IEBrowser, new object[] { new PreviewKeyDownEventArgs(Keys.Control | Keys.Down) }));
-                Ui.Run(() => preview.Invoke(tab.IEBrowser, new object[] { new PreviewKeyDownEventArgs(Keys.Control | Keys.Down) }));
-                Assert.Equal(145, tab.ZoomLevel);
+                    MethodInfo preview = typeof(Control).GetMethod("OnPreviewKeyDown", BindingFlags.NonPublic | BindingFlags.Instance);
+                    Ui.Run(() => preview.Invoke(tab.IEBrowser, new object[] { new PreviewKeyDownEventArgs(Keys.Control | Keys.Down) }));
+                    Ui.Run(() => preview.Invoke(tab.IEBrowser, new object[] { new PreviewKeyDownEventArgs(Keys.Control | Keys.Down) }));
+                    Assert.Equal(145, tab.ZoomLevel);
 
-                s.Click("toolStripDropDownButtonZoom", "Zoom 200%");
-                Assert.Equal(2, tab.IEBrowser.ZoomFactor);
-                Assert.Equal(200000, Convert.ToInt32(Registry.GetValue(ZoomKey, "ZoomFactor", 0)));
+                    s.Click("toolStripDropDownButtonZoom", "Zoom 200%");
+                    Assert.Equal(2, tab.IEBrowser.ZoomFactor);
+                    Assert.Equal(200000, Convert.ToInt32(Registry.GetValue(Session.ZoomKey, "ZoomFactor", 0)));
+                }
+            }
+            finally
+            {
+                Registry.SetValue(Session.ZoomKey, "ZoomFactor", 100000, RegistryValueKind.DWord);
             }
         }
 

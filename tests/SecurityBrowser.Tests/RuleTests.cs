@@ -76,18 +76,25 @@ namespace CalneRen.Tests
         [Fact]
         public void Zoom_StaysBetween50And400Percent()
         {
-            foreach (int stored in new[] { 10000, 1000000 })
+            try
             {
-                Registry.SetValue(@"HKEY_CURRENT_USER\Software\Microsoft\Internet Explorer\Zoom", "ZoomFactor", stored, RegistryValueKind.DWord);
-                using (Session s = new Session())
+                foreach (int stored in new[] { 10000, 1000000 })
                 {
-                    s.Save(s.Server("A", "a"));
-                    s.Start();
-                    int level = stored < 100000 ? 50 : 400;
-                    Assert.Equal(level, s.Tab.ZoomLevel);
-                    s.Click("toolStripDropDownButtonZoom", stored < 100000 ? "Zoom Out (Ctrl+Down)" : "Zoom In (Ctrl+Up)");
-                    Assert.Equal(level, s.Tab.ZoomLevel);
+                    Registry.SetValue(Session.ZoomKey, "ZoomFactor", stored, RegistryValueKind.DWord);
+                    using (Session s = new Session())
+                    {
+                        s.Save(s.Server("A", "a"));
+                        s.Start();
+                        int level = stored < 100000 ? 50 : 400;
+                        Assert.Equal(level, s.Tab.ZoomLevel);
+                        s.Click("toolStripDropDownButtonZoom", stored < 100000 ? "Zoom Out (Ctrl+Down)" : "Zoom In (Ctrl+Up)");
+                        Assert.Equal(level, s.Tab.ZoomLevel);
+                    }
                 }
+            }
+            finally
+            {
+                Registry.SetValue(Session.ZoomKey, "ZoomFactor", 100000, RegistryValueKind.DWord);
             }
         }
     }

@@ -122,6 +122,7 @@ namespace CalneRen.Tests
     class Session : IDisposable
     {
         public const string Key = "YOUR_ENCRYPTION_KEY";
+        public const string ZoomKey = @"HKEY_CURRENT_USER\Software\Microsoft\Internet Explorer\Zoom";
         public readonly string Folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
         public readonly string Url;
         public MainForm Form;
