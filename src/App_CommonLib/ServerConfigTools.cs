@@ -16,6 +16,9 @@ namespace App_CommonLib
 
         public ServerList_Obj Deserialize(string path)
         {
+            if (!File.Exists(path))
+                return null;
+
             try
             {
                 using (FileStream stream = File.OpenRead(path))
