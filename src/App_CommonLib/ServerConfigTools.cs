@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 
 namespace App_CommonLib
@@ -23,7 +24,7 @@ namespace App_CommonLib
             {
                 using (FileStream stream = File.OpenRead(path))
                 {
-                    return (ServerList_Obj)new BinaryFormatter().Deserialize(stream);
+                    return (ServerList_Obj)new BinaryFormatter { Binder = new ServerListBinder() }.Deserialize(stream);
                 }
             }
             catch (Exception ex)
@@ -31,6 +32,18 @@ namespace App_CommonLib
                 LogWriter.InitLogWriter().Write("ERROR", "ServerConfigTools.Deserialize: " + ex.Message);
                 return null;
             }
+        }
+    }
+
+    // Data.bin holds a server list and nothing else: any other type is refused before it is created.
+    class ServerListBinder : SerializationBinder
+    {
+        public override Type BindToType(string assemblyName, string typeName)
+        {
+            Type type = typeof(ServerList_Obj).Assembly.GetType(typeName);
+            if (type != typeof(ServerList_Obj) && type != typeof(Server_Obj) && type != typeof(Server_Obj[]))
+                throw new SerializationException("Not a server list type: " + typeName);
+            return type;
         }
     }
 }

@@ -1077,7 +1077,7 @@ namespace CalneRen
                     {
                         if (bWithSettingMenu)
                         {
-                            menuBuilding = new ToolStripItem[m_lstServer.Count + 3];
+                            menuBuilding = new ToolStripItem[m_lstServer.Count + 4];
                         }
                         else
                         {
@@ -1177,7 +1177,7 @@ namespace CalneRen
             try
             {
                 toolStripDropDownButtonHome.DropDownItems.Clear();
-                toolStripDropDownButtonHome.DropDownItems.AddRange(menuBuilding);
+                toolStripDropDownButtonHome.DropDownItems.AddRange(Array.FindAll(menuBuilding, item => item != null));
             }
             catch { }
 

@@ -30,7 +30,7 @@ namespace CalneRen
             ManagementObjectSearcher searcher = new ManagementObjectSearcher(" Select * From Win32_BIOS ");
             foreach (ManagementObject share in searcher.Get())
             {
-                Return = share["SerialNumber"].ToString();
+                Return = Convert.ToString(share["SerialNumber"]);
             }
             return Return.Trim();
         }
@@ -41,7 +41,7 @@ namespace CalneRen
             ManagementObjectSearcher searcher = new ManagementObjectSearcher(" Select * From Win32_Processor ");
             foreach (ManagementObject share in searcher.Get())
             {
-                Return = share["Processorid"].ToString();
+                Return = Convert.ToString(share["Processorid"]);
             }
             return Return;
         }

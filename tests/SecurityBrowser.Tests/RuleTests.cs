@@ -71,6 +71,22 @@ namespace CalneRen.Tests
                 Assert.Equal(new[] { "Setting", "Clear Cache" }, s.HomeMenu());
                 Assert.Equal("https://www.company.example", s.Tab.OrigURL);
             }
+
+            // Without the password entry, and with a ratio entry beside it.
+            foreach (string[] special in new[] { new string[0], new[] { "****Key****", "****Ratio****" } })
+            {
+                using (Session s = new Session())
+                {
+                    ServerList_Obj list = new ServerList_Obj();
+                    list.AddRange(special.Select(d => new Server_Obj { Description = d, URL = "1" }));
+                    list.Add(s.Server("A", "a"));
+                    new ServerConfigTools().Serialize(list, "Data.bin");
+                    s.Start();
+                    Assert.Equal(new[] { "A", "Setting", "Clear Cache" }, s.HomeMenu());
+                    // Laid out one below the other, as the drop-down shows them.
+                    Assert.True(s.Item("toolStripDropDownButtonHome", "Clear Cache").Bounds.Top > s.Item("toolStripDropDownButtonHome", "A").Bounds.Top);
+                }
+            }
         }
 
         [Fact]
