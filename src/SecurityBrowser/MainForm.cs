@@ -1081,7 +1081,7 @@ namespace CalneRen
                         }
                         else
                         {
-                            menuBuilding = new ToolStripItem[m_lstServer.Count + 2];
+                            menuBuilding = new ToolStripItem[m_lstServer.Count + 4];
                         }
 
                         foreach (Server_Obj entry in m_lstServer)
