@@ -351,7 +351,6 @@ namespace CalneRen
                 WebView2 browser = (WebView2)sender;
                 if (browser.CoreWebView2.DocumentTitle != null)
                 {
-                    BrowserTab tab = (BrowserTab)((FATabStripItem)browser.Parent).Tag;
                     SetIETabTitle(browser, browser.CoreWebView2.DocumentTitle);
                 }
             }
@@ -1327,8 +1326,8 @@ namespace CalneRen
                         {
                             if (curTab.ScanCount > SCAN_MAX)
                             {
-                                if (MyTabStrip.SelectedItem == item && MyTabStrip.Items.IndexOf(((BrowserTab)item.Tag).OrigTab) > -1)
-                                    returnIndex = MyTabStrip.Items.IndexOf(((BrowserTab)item.Tag).OrigTab);
+                                if (MyTabStrip.SelectedItem == item && MyTabStrip.Items.IndexOf(curTab.OrigTab) > -1)
+                                    returnIndex = MyTabStrip.Items.IndexOf(curTab.OrigTab);
 
                                 MyTabStrip.RemoveTab(item);
                             }
@@ -1474,7 +1473,7 @@ namespace CalneRen
                     }
                     newServerItem.Index = entry.Index;
                     newServerItem.Description = entry.Description.ToString();
-                    newServerItem.BrowserBase = Convert.ToChar(entry.BrowserBase);
+                    newServerItem.BrowserBase = entry.BrowserBase;
                     newServerList.Add(newServerItem);
                 }
                 catch
@@ -1500,7 +1499,7 @@ namespace CalneRen
                 if (curTab.ZoomLevel < maxZoomLevel && curTab.IEBrowser != null)// curTab.IEBrowser of WebView2
                 {
                     curTab.ZoomLevel += ZoomStep;
-                    curTab.IEBrowser.ZoomFactor = (double)(curTab.ZoomLevel * 1.0 / 100);
+                    curTab.IEBrowser.ZoomFactor = curTab.ZoomLevel / 100d;
                     setZoomCurrentValue(curTab.ZoomLevel);
                 }
             }
@@ -1519,7 +1518,7 @@ namespace CalneRen
                 if (curTab.ZoomLevel > minZoomLevel && curTab.IEBrowser != null)// curTab.IEBrowser of WebView2
                 {
                     curTab.ZoomLevel -= ZoomStep;
-                    curTab.IEBrowser.ZoomFactor = (double)(curTab.ZoomLevel * 1.0 / 100);
+                    curTab.IEBrowser.ZoomFactor = curTab.ZoomLevel / 100d;
                     setZoomCurrentValue(curTab.ZoomLevel);
                 }
             }
@@ -1560,7 +1559,7 @@ namespace CalneRen
             {
                 if (m.Msg == WM_MOUSEWHEEL)
                 {
-                    long v = ((IntPtr)(long)m.WParam).ToInt64();
+                    long v = m.WParam.ToInt64();
 
                     if (v > int.MaxValue || v < int.MinValue)
                     {
@@ -1569,7 +1568,7 @@ namespace CalneRen
 
 
                     //Control Key + Mouse Wheel
-                    if ((((int)(IntPtr)m.WParam) & 0xFF) == MK_CONTROL && m.HWnd != IntPtr.Zero)
+                    if (((int)m.WParam & 0xFF) == MK_CONTROL && m.HWnd != IntPtr.Zero)
                     {
                         SendMessage(thisForm.Handle, m.Msg, m.WParam, m.LParam);
 

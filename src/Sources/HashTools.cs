@@ -29,7 +29,7 @@ namespace CalneRen
         }
         private static string ConvertMacAddress(string physicalAddress)
         {
-            string newMacAddress = physicalAddress.ToString();
+            string newMacAddress = physicalAddress;
             int step = 3;
             for (int i = 1; i <= 5; i++)
                 newMacAddress = newMacAddress.Insert(step * i - 1, ":");
