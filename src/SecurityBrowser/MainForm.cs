@@ -99,7 +99,7 @@ namespace CalneRen
             fnc_Load_SettingKey();
             Application.AddMessageFilter(new MouseWheelMessageFilter(this));
 
-            dblSystemScale = this.CreateGraphics().DpiX / 96f;
+            dblSystemScale = this.CreateGraphics().DpiX / DPI_KEY_VALUE_DEFAULT;
             defaultZoomLevel = (int)(getZoomRegValue() * dblSystemScale * 100d / ZOOM_KEY_VALUE_DEFAULT);
             if (defaultZoomLevel > maxZoomLevel)
                 defaultZoomLevel = maxZoomLevel;
