@@ -13,7 +13,7 @@ namespace CalneRen
             {
                 if (UID == "")
                 {
-                    UID = HashTools.SHA1HashStringForUTF8String(HardwareInfo.Get_BIOS_SerialNumner() + HardwareInfo.Get_Processorid());  
+                    UID = HashTools.SHA1HashStringForUTF8String(HardwareInfo.Get_BIOS_SerialNumber() + HardwareInfo.Get_Processorid());  
                 }
             }
             catch (System.Exception ex)
@@ -24,7 +24,7 @@ namespace CalneRen
             return UID;
         }
 
-        private static string Get_BIOS_SerialNumner()
+        private static string Get_BIOS_SerialNumber()
         {
             string Return = string.Empty;
             ManagementObjectSearcher searcher = new ManagementObjectSearcher(" Select * From Win32_BIOS ");
