@@ -888,7 +888,7 @@ namespace CalneRen
 
                     if (e.ChangeType == FATabStripItemChangeTypes.SelectionChanged)
                     {
-                        if (MyTabStrip.Items.Count == 1) // Parent chunk
+                        if (MyTabStrip.Items.Count == 1)
                         {
                             AddBlankTab();
                             toolStripTxtAddress.Text = "";
@@ -927,7 +927,7 @@ namespace CalneRen
                         if (oldIEBrowser != null)
                             oldIEBrowser.Dispose();
 
-                        if (MyTabStrip.Items.Count == 1) // Parent chunk
+                        if (MyTabStrip.Items.Count == 1)
                         {
                             AddBlankTab();
                             toolStripTxtAddress.Text = "";
