@@ -1074,14 +1074,7 @@ namespace CalneRen
                     }
                     else
                     {
-                        if (bWithSettingMenu)
-                        {
-                            menuBuilding = new ToolStripItem[m_lstServer.Count + 4];
-                        }
-                        else
-                        {
-                            menuBuilding = new ToolStripItem[m_lstServer.Count + 4];
-                        }
+                        menuBuilding = new ToolStripItem[m_lstServer.Count + 4];
 
                         foreach (Server_Obj entry in m_lstServer)
                         {
